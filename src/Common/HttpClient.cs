@@ -1,0 +1,9 @@
+using System;
+
+namespace Common
+{
+    public class Loger
+    {
+        public static void WriteException(Exception ex) { }
+    }
+}
