@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace Common
+{
+    public class Tests
+    {
+        [Fact]
+        public void WriteLineEndsTextWithCrLf()
+        {
+            var stream = new MemoryStream();
+            new BinaryWriter(stream).WriteLine("ab");
+            Assert.Equal(new byte[] { (byte)'a', (byte)'b', 13, 10 }, stream.ToArray());
+        }
+
+        [Fact]
+        public void ReadLineSplitsOnlyAtCrLfAndHandsBackTheRest()
+        {
+            var stream = new MemoryStream();
+            var writer = new BinaryWriter(stream);
+            writer.WriteLine("a\rb\nc");
+            writer.Write("tail".ToCharArray());
+            stream.Position = 0;
+            var reader = new BinaryReader(stream);
+            Assert.Equal("a\rb\nc", reader.ReadLine());
+            Assert.Equal("tail", reader.ReadLine());
+        }
+
+        [Fact]
+        public void WriteTraceHandsEntriesAtOrAboveTheSettingToListeners()
+        {
+            Assert.Contains("Trace: Information 2 0 Trace information (debug): hi user=ann",
+                Traced("Normal", () => Logger.WriteTrace("hi", TraceLevel.Verbose, new KeyValuePair<string, object>("user", "ann"))));
+            Assert.Equal("", Traced("Verbose", () => Logger.WriteTrace("hi", TraceLevel.Normal)));
+            Assert.Contains("hi", Traced("unreadable", () => Logger.WriteTrace("hi")));
+        }
+
+        static string Traced(string setting, Action job)
+        {
+            var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            config.AppSettings.Settings.Remove("TraceLogLevel");
+            config.AppSettings.Settings.Add("TraceLogLevel", setting);
+            config.Save();
+            ConfigurationManager.RefreshSection("appSettings");
+            var writer = new StringWriter();
+            var listener = new TextWriterTraceListener(writer);
+            Trace.Listeners.Add(listener);
+            job();
+            Trace.Listeners.Remove(listener);
+            return writer.ToString();
+        }
+    }
+}
