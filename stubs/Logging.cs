@@ -1,5 +1,5 @@
-// Stand-in for Enterprise Library's Logging block, which no registry here serves: the one Write that
-// Common.Logger calls, handing the entry as one line to the calling program's trace listeners.
+// Stand-in for Enterprise Library's Logging block, which no registry serves: the one Write that
+// Common.Logger calls, handing the entry as one line to the trace listeners.
 using System.Collections.Generic;
 using System.Diagnostics;
 
