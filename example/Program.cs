@@ -22,6 +22,7 @@ namespace Common
 
             Logger.WriteTrace("example started");
             Logger.WriteTrace("lines read", TraceLevel.Normal, new KeyValuePair<string, object>("count", 2));
+            Logger.WriteException(new InvalidDataException("example failure"), new KeyValuePair<string, object>("count", 2));
         }
     }
 }

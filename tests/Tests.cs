@@ -39,6 +39,15 @@ namespace Common
             Assert.Contains("hi", Traced("unreadable", () => Logger.WriteTrace("hi")));
         }
 
+        [Fact]
+        public void WriteExceptionHandsExceptionsToListeners()
+        {
+            Assert.Contains("Exception: Error 0 0 Exception: System.TimeoutException: late user=ann",
+                Traced("Verbose", () => Logger.WriteException(new TimeoutException("late"), new KeyValuePair<string, object>("user", "ann"))));
+            Assert.Contains("Exception: Error 0 0 Exception: System.TimeoutException: lost",
+                Traced("Verbose", () => Loger.WriteException(new TimeoutException("lost"))));
+        }
+
         static string Traced(string setting, Action job)
         {
             var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);

@@ -4,6 +4,6 @@ namespace Common
 {
     public class Loger
     {
-        public static void WriteException(Exception ex) { }
+        public static void WriteException(Exception ex) { Logger.WriteException(ex); }
     }
 }

@@ -20,6 +20,12 @@ namespace Common
 
         public static void WriteException(System.Exception ex, params KeyValuePair<string, object>[] parameters)
         {
+            var dict = new Dictionary<string, object>();
+
+            foreach (var param in parameters)
+                dict.Add(param.Key, param.Value);
+
+            Microsoft.Practices.EnterpriseLibrary.Logging.Logger.Write(ex, "Exception", 0, 0, TraceEventType.Error, "Exception", dict);
         }
 
         public static void WriteTrace(string message)
