@@ -31,11 +31,11 @@ namespace Common
         }
 
         [Fact]
-        public void WriteTraceHandsEntriesAtOrAboveTheSettingToListeners()
+        public void WriteTraceHandsEntriesAtOrBelowTheSettingToListeners()
         {
-            Assert.Contains("Trace: Information 2 0 Trace information (debug): hi user=ann",
-                Traced("Normal", () => Logger.WriteTrace("hi", TraceLevel.Verbose, new KeyValuePair<string, object>("user", "ann"))));
-            Assert.Equal("", Traced("Verbose", () => Logger.WriteTrace("hi", TraceLevel.Normal)));
+            Assert.Contains("Trace: Information 1 0 Trace information (debug): hi user=ann",
+                Traced("Verbose", () => Logger.WriteTrace("hi", TraceLevel.Normal, new KeyValuePair<string, object>("user", "ann"))));
+            Assert.Equal("", Traced("Silence", () => Logger.WriteTrace("hi", TraceLevel.Normal)));
             Assert.Contains("hi", Traced("unreadable", () => Logger.WriteTrace("hi")));
         }
 

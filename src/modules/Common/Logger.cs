@@ -50,7 +50,7 @@ namespace Common
                 logLevel = TraceLevel.Silence;
             }
 
-            if (level < logLevel)
+            if (level > logLevel)
                 return;
 
             var dict = new Dictionary<string, object>();
